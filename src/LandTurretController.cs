@@ -27,6 +27,8 @@ public class LandTurretController : TurretController {
 		if (bulletController != null) {
 			bulletController.damage = turretDamage;
 		}
+
+		StartCoroutine (RepeatFire ());
 	}
 
 	void Update()

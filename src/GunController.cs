@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// a launcher that always shoots straight ahead
+public class GunController : RocketController {
+
+	public void fire () {
+		fire ((Transform)null);
+	}
+}

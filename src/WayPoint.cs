@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// marks a point of a route
+public class WayPoint : MonoBehaviour {
+}
