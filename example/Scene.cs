@@ -56,7 +56,7 @@ public static class Scene {
 		land.ROF = 2;
 		land.turretDamage = 5;
 		land.Barrelrotator = Add ("Rotator", 30, 1, 0, turret);
-		land.Barrels = new[] { Add ("Barrel", 30, 1, 0, land.Barrelrotator) };
+		land.Barrels = new[] { Add ("Barrel", 30, 4, 0, land.Barrelrotator) };
 		land.rocketController_01 = land.Barrels [0].AddComponent<RocketController> ();
 		land.bulletController = land.Barrels [0].AddComponent<GunController> ();
 
