@@ -263,10 +263,11 @@ public static class Physics {
 	// the nearest collider, not a trigger, that the ray enters ahead of its start
 	public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit) {
 		hit = default;
+		direction = direction.normalized;
 		float nearest = float.MaxValue;
 		foreach (Collider c in Host.Live ().OfType<Collider> ()) {
 			Vector3 toCentre = c.transform.position - origin;
-			float along = Vector3.Dot (toCentre, direction.normalized);
+			float along = Vector3.Dot (toCentre, direction);
 			float entry = along - MathF.Sqrt (c.radius * c.radius - Vector3.Dot (toCentre, toCentre) + along * along);
 			if (!c.isTrigger && entry > 0 && entry < nearest) {
 				nearest = entry;
