@@ -29,9 +29,9 @@ public static class Program {
 			}
 			if (frame % 50 == 0) {
 				Scene.tank.SendMessage ("PlayWalkSound");
-				Transform body = Scene.drone.transform.GetComponentInChildren<BounceObject> ().transform;
+				BounceObject body = Scene.drone.transform.GetComponentInChildren<BounceObject> ();
 				Console.WriteLine ($"{Time.time:F2}s tank {At (Scene.tank)} Root {control.Root.eulerAngles.y:F0}° Top {control.Top.eulerAngles.y:F0}° health {Health (Scene.tank)}; turret barrel {At (Scene.turret.GetComponent<LandTurretController> ().Barrels [0])}");
-				Console.WriteLine ($"  drone {(Scene.drone ? $"{At (body.gameObject)} health {Health (Scene.drone)} bouncing {body.GetComponent<BounceObject> ().enabled}" : "destroyed")}; hover ship {At (Scene.hoverShip)} looking {Scene.hoverShip.GetComponent<LookAtScript> ().enabled}");
+				Console.WriteLine ($"  drone {(Scene.drone ? $"{At (body.gameObject)} health {Health (Scene.drone)} bouncing {body.enabled}" : "destroyed")}; hover ship {At (Scene.hoverShip)} looking {Scene.hoverShip.GetComponent<LookAtScript> ().enabled}");
 				Console.WriteLine ($"  jeep {At (Scene.jeep)}; soldier {At (Scene.soldier)} {(Animations)Scene.soldier.GetComponent<Animator> ().GetInteger ("Anim")}; spinner {At (Scene.spinner)}; laser {Scene.laser.transform.localScale.z}; arrows {Scene.arrows.GetComponent<Tank3DAnimator> ().Arrows.Count (a => a.gameObject.activeSelf)}");
 			}
 		}

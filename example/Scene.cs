@@ -90,9 +90,9 @@ public static class Scene {
 		jeep.AddComponent<NavMeshAgent> ().speed = 5;
 		jeep.AddComponent<MoveJeep> ().Targets = new[] { Add ("JeepTarget", -30, 0, -15).transform, Add ("JeepTarget", -15, 0, -30).transform };
 
-		GameObject targets = Add ("SoldierTargets", 60, 0, 30);
-		Add ("SoldierTarget", 20, 0, 45, targets);
+		GameObject targets = Add ("SoldierTargets", 20, 0, 30);
 		Add ("SoldierTarget", 20, 0, 25, targets);
+		Add ("SoldierTarget", 20, 0, 45, targets);
 		soldier = Add ("Soldier", 20, 0, 30);
 		soldier.AddComponent<NavMeshAgent> ();
 		soldier.AddComponent<HealthController> ();

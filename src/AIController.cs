@@ -15,6 +15,6 @@ public class AIController : MonoBehaviour {
 	}
 
 	void Update () {
-		PlayerInRange = Vector3.Distance (player.transform.position, transform.position) <= range;
+		PlayerInRange = player && Vector3.Distance (player.transform.position, transform.position) <= range;
 	}
 }

@@ -36,6 +36,9 @@ public class LandTurretController : TurretController {
 		if (target == null) {
 			target = GameObject.FindGameObjectWithTag ("PlayerTank");
 		}
+		if (!target) {
+			return;
+		}
 
 		foreach (GameObject barrel in Barrels) {
 			barrel.transform.LookAt (target.transform.position);

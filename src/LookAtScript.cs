@@ -16,6 +16,9 @@ public class LookAtScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if (!target) {
+			return;
+		}
 		Vector3 targetPos = new Vector3 (target.transform.position.x,  transform.position.y, target.transform.position.z);
 		if (shoudLookAtY) {
 			targetPos.y =  target.transform.position.y;

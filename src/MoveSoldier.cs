@@ -46,9 +46,11 @@ public class MoveSoldier : MonoBehaviour {
 
 		foreach (Transform target in Targets) {
 			minVal = Vector3.Distance (target.position, transform.position);
-			if ( minVal < Vector3.Distance (first.position, transform.position)) {
+			if ( first == parentTargets || minVal < Vector3.Distance (first.position, transform.position)) {
 				second = first;
 				first = target;
+			} else if (second == parentTargets || minVal < Vector3.Distance (second.position, transform.position)) {
+				second = target;
 			}
 		}
 

@@ -30,12 +30,12 @@ public class Tank3DAnimator : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1f / ArrowsPerSecond);
-            Arrows[index++].gameObject.SetActive(true);
             if (index == Arrows.Length)
             {
                 index = 0;
                 HideArrows();
             }
+            Arrows[index++].gameObject.SetActive(true);
         }
     }
 

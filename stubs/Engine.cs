@@ -182,7 +182,6 @@ public static class Host {
 		}
 	}
 
-	// empties the scene, as loading another does
 	public static void Clear () {
 		objects.Clear ();
 		touching.Clear ();

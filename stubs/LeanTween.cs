@@ -15,7 +15,6 @@ public static class LeanTween {
 	}
 }
 
-// one tween, and the script that plays it
 public class LTDescr : MonoBehaviour {
 	internal Vector3 from, to;
 	internal float time;

@@ -72,7 +72,6 @@ public static class Mathf {
 	public static float Sin (float f) => MathF.Sin (f);
 }
 
-// set by the host's loop each frame
 public static class Time {
 	public static float deltaTime, time;
 }

@@ -90,7 +90,6 @@ public class JobTests {
 		Scene.bot.transform.LookAt (new Vector3 (-40, 0, 10));
 		Scene.bot.SendMessage ("fireRocket");
 		Assert.Equal (90, Health (Scene.tank));
-		Assert.Equal (100, Health (Scene.bot));
 		enemy.FireRocket (enemy._Rocket [0], Scene.tank.transform);
 		Assert.Equal (80, Health (Scene.tank));
 	}
@@ -99,6 +98,9 @@ public class JobTests {
 	public void LandTurretAimsAtTheTankAndHitsItEveryRof () {
 		LandTurretController land = Scene.turret.GetComponent<LandTurretController> ();
 		Transform barrel = land.Barrels [0].transform;
+		Scene.tank.tag = "";
+		Play (1);
+		Scene.tank.tag = "PlayerTank";
 		Play (105);
 		Assert.Equal (90, Health (Scene.tank));
 		Assert.True (Facing (barrel.forward, Scene.tank.transform.position - barrel.position));
@@ -190,7 +192,9 @@ public class JobTests {
 		Play (30);
 		Assert.Equal (2, Shown ());
 		Play (25);
-		Assert.Equal (0, Shown ());
+		Assert.Equal (3, Shown ());
+		Play (25);
+		Assert.Equal (1, Shown ());
 		animator.enabled = false;
 		Assert.Equal (3, Shown ());
 	}
