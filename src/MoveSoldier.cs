@@ -39,17 +39,17 @@ public class MoveSoldier : MonoBehaviour {
 		Transform first = Targets [0];
 		Transform second= Targets [0];
 
-		var minVal = 0f;
+		var dist = 0f;
 
 		agent = GetComponent<NavMeshAgent> ();
 		defaultSpeed = agent.speed;
 
 		foreach (Transform target in Targets) {
-			minVal = Vector3.Distance (target.position, transform.position);
-			if ( first == parentTargets || minVal < Vector3.Distance (first.position, transform.position)) {
+			dist = Vector3.Distance (target.position, transform.position);
+			if ( first == parentTargets || dist < Vector3.Distance (first.position, transform.position)) {
 				second = first;
 				first = target;
-			} else if (second == parentTargets || minVal < Vector3.Distance (second.position, transform.position)) {
+			} else if (second == parentTargets || dist < Vector3.Distance (second.position, transform.position)) {
 				second = target;
 			}
 		}
