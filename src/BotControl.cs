@@ -73,7 +73,7 @@ public class BotControl : MonoBehaviour
     void OnInput(Vector3 input)
     {
 		if (Tank3DGamePlayTutorial.HaltMovement) {
-			input = new Vector3(0,0,0);
+			input = Vector3.zero;
 		}
 		if (Tank3DGamePlayTutorial.HaltTurning) {
 			input = new Vector3(0, input.y>0 ? input.y : 0, input.z);
