@@ -22,7 +22,7 @@ public class MoveHoverShip : MonoBehaviour {
 
 		GetComponentInChildren<LookAtMoveDirection> ().enabled = false;
 
-		lookscript = GetComponentInChildren<LookAtScript> ();;
+		lookscript = GetComponentInChildren<LookAtScript> ();
 		ai = GetComponentInChildren<AIController> ();
 
 			MoveShipLoop(); 
