@@ -6,11 +6,11 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // Each test plays the example's scene from its start.
-public class JobTests {
+public class SceneTests {
 
 	readonly BotControl control;
 
-	public JobTests () {
+	public SceneTests () {
 		Input.values.Clear ();
 		Tank3DGamePlayTutorial.HaltMovement = Tank3DGamePlayTutorial.HaltTurning = false;
 		Scene.Build ();
